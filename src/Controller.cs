@@ -402,12 +402,18 @@ public class Controller : MonoBehaviour
 	{
 		if (GameManager.Instance.currentLevel >= 2)
 		{
+			RateUsBtn.SetActive (false);
+			MoreFunBtn.SetActive (false);
+			SupportUsBtn.SetActive (false);
 		}
 	}
 	public void showFeedBackBtn ()
 	{
 		if (GameManager.Instance.currentLevel >= 2)
 		{
+			RateUsBtn.SetActive (true);
+			MoreFunBtn.SetActive (true);
+			SupportUsBtn.SetActive (true);
 		}
 	}
 
@@ -543,8 +549,10 @@ public class Controller : MonoBehaviour
 	{
 	}
 	public void rateUsBtn(){
+		Application.OpenURL ("market://details?id=" + Application.bundleIdentifier);
 	}
 	public void moreFunBtn(){
+		Application.OpenURL ("market://search?q=pub:" + Application.companyName);
 	}
 	public void supportGame()
     {

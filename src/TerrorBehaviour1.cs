@@ -140,6 +140,30 @@ public class TerrorBehaviour1 : MonoBehaviour
 	
 	void Update ()
 	{
+		if (autoattackplayerflag) {
+			autoattackplayerflag = false;
+			StartCoroutine ("AttackPlayer");
+		}
+		// Walks to each waypoint in turn, facing it, and stops after the last.
+		if (moveFlag) {
+			if (waypointId >= waypoints.Length) {
+				moveFlag = false;
+			} else {
+				direction = waypoints [waypointId].position - myTransform.position;
+				direction.y = 0;
+				if (direction.magnitude < .1f) {
+					waypointId++;
+				} else {
+					myTransform.rotation = Quaternion.LookRotation (direction);
+					characterCtrl.Move (direction.normalized * moveSpeed * Time.deltaTime);
+				}
+			}
+		}
+		if (pauseFlag && Time.time - setPauseTime >= pauseT) {
+			pauseFlag = false;
+			GetComponent<Animation> ().enabled = true;
+			moveSpeed = tmpMoveSpeed;
+		}
 	}
 	
 	
