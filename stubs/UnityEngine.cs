@@ -168,6 +168,7 @@ namespace UnityEngine
 		internal static int frame, step;
 		internal static int? pendingLoad;
 		static bool loading;
+		static double clock, levelClock;
 		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo> ();
 		const float Epsilon = 1e-4f;
 
@@ -190,6 +191,7 @@ namespace UnityEngine
 			frame = step = 0;
 			pendingLoad = null;
 			Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
+			clock = levelClock = 0;
 			Time.timeScale = 1;
 			AudioListener.pause = false;
 			Input.axes.Clear ();
@@ -209,6 +211,7 @@ namespace UnityEngine
 			}
 			Application.loadedLevel = n;
 			Time.timeSinceLevelLoad = 0;
+			levelClock = 0;
 			loading = true;
 			Scenes [n] ();
 			loading = false;
@@ -249,8 +252,8 @@ namespace UnityEngine
 			}
 			Resume (r => frame > r.frame && (r.wait == null || r.wait is WaitForSeconds && Time.time + Epsilon >= r.resumeAt));
 			Resume (r => r.wait is WaitForEndOfFrame);
-			Time.time += Time.deltaTime;
-			Time.timeSinceLevelLoad += Time.deltaTime;
+			Time.time = (float)(clock += Time.deltaTime);
+			Time.timeSinceLevelLoad = (float)(levelClock += Time.deltaTime);
 			if (pendingLoad.HasValue)
 				Load (pendingLoad.Value);
 		}
