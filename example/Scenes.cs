@@ -128,8 +128,8 @@ public static class Scenes
 		terror.attackwaypoints2 = Path (2);
 		terror.attackwaypoints3 = Path (3);
 
-		attack attacker = Obj ("attack", null, 0, 50, -100).AddComponent<attack> ();
-		attacker.points = new[] { Obj ("Point1", null, -50, 50, 0).transform, Obj ("Point2", null, 50, 50, 0).transform, Obj ("Point3", null, 0, 50, 100).transform };
+		attack attacker = Obj ("attack", null, 0, 50, -40).AddComponent<attack> ();
+		attacker.points = new[] { Obj ("Point1", null, -30, 50, 0).transform, Obj ("Point2", null, 30, 50, 0).transform, Obj ("Point3", null, 0, 50, 40).transform };
 		Obj ("Clouds", null, 0, 30, 0).AddComponent<SurroundClouds> ();
 	}
 

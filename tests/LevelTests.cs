@@ -78,7 +78,7 @@ public class LevelTests
 		Play.Level (1, zombie: false);
 		GameManager.Instance.PlayerHealth = 0;
 		Play.Get<Image> ("playerLife").fillAmount = 0.05f;
-		string ads = Play.Errors ("wait 1");
+		string ads = Play.Errors (() => Play.Do ("wait 1"));
 		Assert.Single (System.Text.RegularExpressions.Regex.Matches (ads, "Chartboost"));
 		Assert.NotNull (Play.Find ("GameOverText"));
 
@@ -179,7 +179,7 @@ public class LevelTests
 		Play.Do ("press Controller supportGame", "press Controller noThanksBtn");
 		Assert.Null (Play.Find ("SupportDialog"));
 
-		string pages = Play.Errors ("press Controller rateUsBtn", "press Controller moreFunBtn");
+		string pages = Play.Errors (() => Play.Do ("press Controller rateUsBtn", "press Controller moreFunBtn"));
 		Assert.Contains ("OpenURL market://details?id=" + Application.bundleIdentifier, pages);
 		Assert.Contains ("OpenURL market://search?q=pub:" + Application.companyName, pages);
 

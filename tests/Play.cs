@@ -38,12 +38,12 @@ static class Play
 	public static GameObject Find (string name) { return GameObject.Find (name); }
 	public static T Get<T> (string name) { return GameObject.Find (name).GetComponent<T> (); }
 
-	/// <summary>What the actions write to standard error (the logs, the ad and URL stand-ins).</summary>
-	public static string Errors (params string[] actions)
+	/// <summary>What the play writes to standard error (the logs, the ad and URL stand-ins).</summary>
+	public static string Errors (Action play)
 	{
 		var errors = new StringWriter ();
 		Console.SetError (errors);
-		Do (actions);
+		play ();
 		Console.SetError (TextWriter.Null);
 		return errors.ToString ();
 	}
