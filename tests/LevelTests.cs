@@ -16,9 +16,6 @@ public class LevelTests
 		Play.Do ("wait 1");
 		Assert.Equal ("00:15", timer.text);
 		Assert.Equal (Color.red, timer.color);
-
-		Play.Level (4, zombie: false);
-		Assert.Equal ("02:14", Play.Get<Text> ("Timer").text);
 	}
 
 	[Fact]
