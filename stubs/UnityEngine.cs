@@ -168,7 +168,7 @@ namespace UnityEngine
 		internal static int frame, step;
 		internal static int? pendingLoad;
 		static bool loading;
-		static double clock, levelClock;
+		internal static double clock, levelClock;
 		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo> ();
 		const float Epsilon = 1e-4f;
 
@@ -190,7 +190,7 @@ namespace UnityEngine
 			touching.Clear ();
 			frame = step = 0;
 			pendingLoad = null;
-			Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
+			Time.deltaTime = 0;
 			clock = levelClock = 0;
 			Time.timeScale = 1;
 			AudioListener.pause = false;
@@ -210,7 +210,6 @@ namespace UnityEngine
 					Object.Destroy (go);
 			}
 			Application.loadedLevel = n;
-			Time.timeSinceLevelLoad = 0;
 			levelClock = 0;
 			loading = true;
 			Scenes [n] ();
@@ -252,8 +251,8 @@ namespace UnityEngine
 			}
 			Resume (r => frame > r.frame && (r.wait == null || r.wait is WaitForSeconds && Time.time + Epsilon >= r.resumeAt));
 			Resume (r => r.wait is WaitForEndOfFrame);
-			Time.time = (float)(clock += Time.deltaTime);
-			Time.timeSinceLevelLoad = (float)(levelClock += Time.deltaTime);
+			clock += Time.deltaTime;
+			levelClock += Time.deltaTime;
 			if (pendingLoad.HasValue)
 				Load (pendingLoad.Value);
 		}
@@ -300,7 +299,7 @@ namespace UnityEngine
 						continue;
 					foreach (var (self, other) in new[] { (a, b), (b, a) })
 						foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour> ().ToArray ())
-							if (self && other && Method (script, "OnTriggerEnter", 1) != null)
+							if (self && other)
 								Call (script, "OnTriggerEnter", other);
 				}
 			}

@@ -102,8 +102,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
-		public static float timeSinceLevelLoad { get; internal set; }
+		public static float time { get { return (float)Engine.clock; } }
+		public static float timeSinceLevelLoad { get { return (float)Engine.levelClock; } }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
