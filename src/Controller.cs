@@ -110,7 +110,7 @@ public class Controller : MonoBehaviour
 
     void GameTimer()
     {
-        if (LevelTime >= 0)
+        if (LevelTime > 0)
         {
             LevelTime--;
         }
@@ -120,7 +120,7 @@ public class Controller : MonoBehaviour
 
         GameObject.Find("Timer").GetComponent<Text>().text = string.Format("{0:00}:{1:00}", minutes, seconds);
         // The timer turns red for the last 15 seconds. The loss fires on the tick that lands
-        // exactly on 0.
+        // on 0, where the clock stays.
         if (LevelTime <= 15 && LevelTime > 0)
         {
             GameObject.Find("Timer").GetComponent<Text>().color = Color.red;
@@ -205,6 +205,7 @@ public class Controller : MonoBehaviour
         nextLevelBtn.SetActive(true);
       
         dialogBox.SetActive(false);
+        GameObject.Find ("MiniMapCircle").transform.localScale = new Vector3(1f,1f,1f);
         // This re-arms the end checks so the level can finish again after the reward.
         IsFirstTime = true;
     }
@@ -331,6 +332,7 @@ public class Controller : MonoBehaviour
 	void pauseGame ()
 	{
 		GameObject.Find ("MiniMapCircle").transform.localScale = new Vector3(0f,0f,0f);
+		GameManager.Instance.pauseStatus = true;
 		gameStatus = "pause";
 		showDialog ();
 	}
@@ -386,7 +388,7 @@ public class Controller : MonoBehaviour
 	}
 	/// <summary>
 	/// Sets timeScale to 0 after 0.5s. Only the win and loss dialogs reach this. The pause dialog
-	/// uses ShowDialouge2, which leaves time running.
+	/// uses ShowDialouge2, which freezes time as the dialog appears.
 	/// </summary>
 	IEnumerator pause()
 	{
@@ -397,6 +399,7 @@ public class Controller : MonoBehaviour
 	{
 		yield return new WaitForSeconds (.5f);
 		dialogBox.SetActive (true);
+		Time.timeScale = 0;
 	}
 	public void hideFeedBackBtn ()
 	{
@@ -429,6 +432,7 @@ public class Controller : MonoBehaviour
 
 	public void mainMenuBtn ()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel (0);
 		AdInitializer.ShowAdmobIntestetial ();
 		

@@ -392,7 +392,7 @@ public class TerrorBehaviour1 : MonoBehaviour
 			GetComponent<Animation> ().CrossFade ("HittedSitdown");
 			moveSpeed = 0;
 		} else if (animName == "ShootStand" || animName == "ShootPos" || animName == "ShootForward") {
-			if (UnityEngine.Random.Range (1, 2) == 1) {					
+			if (UnityEngine.Random.Range (1, 3) == 1) {					
 				GetComponent<Animation> ().CrossFade ("HittedShootPos");
 			} else {					
 				GetComponent<Animation> ().CrossFade ("HittedStand");

@@ -42,15 +42,15 @@ public class Zoombie : MonoBehaviour {
 
 				if (hit.collider.gameObject.name == "PlayerHurt" && !isZoombieReached) {
 					Debug.Log ("Player detected..!");
-					// The coroutine runs to its first yield right away. The slider therefore shows
-					// health from before the decrement on the lines below.
+					GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
+					// The coroutine runs to its first yield right away, so the slider shows the
+					// health after this hit.
 					StartCoroutine (showBlood ());
 					this.gameObject.transform.GetChild (0).GetComponent<Animation> ().Play ("attack1");
 					zoombieState = 1;
 					// Blocks repeat hits until showBlood clears it about 1s later. That gives 5
 					// damage per second in range, so 50 health lasts ten hits.
 					isZoombieReached = true;
-					GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
 					GameObject.Find ("Zombieattack").GetComponent<AudioSource> ().Play ();
 				}
 			} else {

@@ -95,10 +95,19 @@ public class LevelTests
 		Assert.NotNull (Play.Find ("PauseText"));
 		Assert.Null (Play.Find ("WinText"));
 		Assert.Null (Play.Find ("RateUsBtn"));
-		Assert.Equal (1, Time.timeScale);
+		Assert.Equal (0, Time.timeScale);
+		Assert.True (Play.Get<Controller> ("Controller").isGamePaused ());
+		string paused = Play.Get<Text> ("Timer").text;
+		Play.Do ("wait 2");
+		Assert.Equal (paused, Play.Get<Text> ("Timer").text);
 		Play.Do ("press Controller resumeBtn");
 		Assert.Equal (Vector3.one, Play.Find ("MiniMapCircle").transform.localScale);
 		Assert.Null (Play.Find ("DialogBox"));
+		Assert.False (Play.Get<Controller> ("Controller").isGamePaused ());
+		Play.Do ("wait 1");
+		Assert.NotEqual (paused, Play.Get<Text> ("Timer").text);
+		Play.Do ("press Controller pauseButton", "wait 0.6", "press Controller mainMenuBtn", "wait 0.02");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -130,6 +139,11 @@ public class LevelTests
 		Assert.Equal ("01:28", Play.Get<Text> ("Timer").text);
 		GameManager.Instance.PlayerHealth = 0;
 		Play.Do ("wait 1");
+		Assert.NotNull (Play.Find ("GameOverText"));
+
+		Play.Level (1, zombie: false);
+		Play.Do ("wait 90", "press Controller onRewardedVideoCompleted", "wait 1");
+		Assert.Equal ("00:00", Play.Get<Text> ("Timer").text);
 		Assert.NotNull (Play.Find ("GameOverText"));
 	}
 

@@ -66,7 +66,7 @@ public class PlayerTests
 		Assert.True (zombie.position.x > -8);
 		Play.Do ("wait 1.2");
 		Assert.Equal (45, GameManager.Instance.PlayerHealth);
-		Assert.Equal (50f, Play.Get<Slider> ("HealthSlider").value);
+		Assert.Equal (45f, Play.Get<Slider> ("HealthSlider").value);
 		Assert.True (Playing ("ZombieBody", "attack1"));
 		Assert.True (Play.Get<AudioSource> ("Zombieattack").isPlaying);
 		Assert.NotNull (Play.Find ("ZombieBlood"));
