@@ -19,13 +19,13 @@ public class Controller : MonoBehaviour
 	float lapTime;
 	float seconds, fraction;
 	string gameStatus;
-	bool IsFirstTime;
+	bool canEndLevel;
 	// Use this for initialization
 	void Start ()
 	{
         // Shared guard so only one end-of-level outcome (timeout, health, kill target or life bar)
         // fires; every end check clears it first.
-        IsFirstTime = true;
+        canEndLevel = true;
 		GameManager.Instance.NumOfEnemiesHit = 0;
         GameManager.Instance.PlayerHealth = 50;
 		Time.timeScale = 1;
@@ -126,9 +126,9 @@ public class Controller : MonoBehaviour
             GameObject.Find("Timer").GetComponent<Text>().color = Color.red;
 
         }
-        else if (LevelTime == 0 && IsFirstTime)
+        else if (LevelTime == 0 && canEndLevel)
         {
-            IsFirstTime = false;
+            canEndLevel = false;
             gameOver();
         }
     }
@@ -136,16 +136,16 @@ public class Controller : MonoBehaviour
 	void Update ()
 	{
         
-        if(GameManager.Instance.PlayerHealth<=0 && IsFirstTime)
+        if(GameManager.Instance.PlayerHealth<=0 && canEndLevel)
         {
-            IsFirstTime = false;
+            canEndLevel = false;
             gameOver();
         }
 
-        if (GameManager.Instance.NumOfEnemiesHit >= GameManager.Instance.LevelThreshold && IsFirstTime)
+        if (GameManager.Instance.NumOfEnemiesHit >= GameManager.Instance.LevelThreshold && canEndLevel)
         {
-            IsFirstTime = false;
-            // The win dialog is delayed 2 seconds. IsFirstTime is cleared at once, so later frames
+            canEndLevel = false;
+            // The win dialog is delayed 2 seconds. canEndLevel is cleared at once, so later frames
             // do not queue more gameWin calls.
             Invoke("gameWin", 2f);
         }
@@ -153,9 +153,9 @@ public class Controller : MonoBehaviour
 
         // An almost empty life bar (fill under 0.1) is also a loss, separate from the PlayerHealth
         // check.
-        if (GameObject.Find("playerLife").GetComponent<Image>().fillAmount < 0.1f && IsFirstTime)
+        if (GameObject.Find("playerLife").GetComponent<Image>().fillAmount < 0.1f && canEndLevel)
         {
-            IsFirstTime = false;
+            canEndLevel = false;
             gameOver();
         }
 
@@ -207,7 +207,7 @@ public class Controller : MonoBehaviour
         dialogBox.SetActive(false);
         GameObject.Find ("MiniMapCircle").transform.localScale = new Vector3(1f,1f,1f);
         // This re-arms the end checks so the level can finish again after the reward.
-        IsFirstTime = true;
+        canEndLevel = true;
     }
 	public void pauseButton ()
 	{
@@ -317,13 +317,13 @@ public class Controller : MonoBehaviour
 		// The level advances before the dialog is shown, so showDialog and NextBtn see the next
 		// level number.
 		GameManager.Instance.currentLevel++;
-        int i = PlayerPrefs.GetInt("trackcounter", 0);
+        int trackCounter = PlayerPrefs.GetInt(AppConstants.TRACK_COUNTER_STRING, 0);
         // The saved unlock counter is capped at 10 and rises by one only when the new level passes
         // it. For example, finishing level 3 makes currentLevel 4, so a counter of 3 becomes 4.
-        if (i < 10 && GameManager.Instance.currentLevel > i)
+        if (trackCounter < 10 && GameManager.Instance.currentLevel > trackCounter)
         {
-            i++;
-            PlayerPrefs.SetInt("trackcounter", i);
+            trackCounter++;
+            PlayerPrefs.SetInt(AppConstants.TRACK_COUNTER_STRING, trackCounter);
         }
 		showDialog ();
 		AdInitializer.ShowAdmobIntestetial ();
@@ -347,7 +347,7 @@ public class Controller : MonoBehaviour
 			nextLevelBtn.SetActive (false);
 			gameOverText.SetActive (true);
 			hideFeedBackBtn ();
-			StartCoroutine (ShowDialouge ());
+			StartCoroutine (ShowEndDialog ());
 
 		} else if (gameStatus == "win")
 		{
@@ -364,14 +364,14 @@ public class Controller : MonoBehaviour
 			{
 				nextLevelBtn.SetActive (false);
 			}
-			StartCoroutine (ShowDialouge ());
+			StartCoroutine (ShowEndDialog ());
 		} else if (gameStatus == "pause")
 		{
 			winText.SetActive (false);
 			gameOverText.SetActive (false);
 			nextLevelBtn.SetActive (false);
 			hideFeedBackBtn ();
-			StartCoroutine (ShowDialouge2 ());
+			StartCoroutine (ShowPauseDialog ());
 
 		}
 	}
@@ -380,7 +380,7 @@ public class Controller : MonoBehaviour
 	/// WaitForSeconds uses scaled time. The dialog appears after 0.3s and time freezes 0.5s later,
 	/// so these waits must run before timeScale drops to 0.
 	/// </summary>
-	IEnumerator ShowDialouge ()
+	IEnumerator ShowEndDialog ()
 	{
 		yield return new WaitForSeconds (.3f);
 		dialogBox.SetActive (true);
@@ -388,14 +388,14 @@ public class Controller : MonoBehaviour
 	}
 	/// <summary>
 	/// Sets timeScale to 0 after 0.5s. Only the win and loss dialogs reach this. The pause dialog
-	/// uses ShowDialouge2, which freezes time as the dialog appears.
+	/// uses ShowPauseDialog, which freezes time as the dialog appears.
 	/// </summary>
 	IEnumerator pause()
 	{
 		yield return new WaitForSeconds (.5f);
 		Time.timeScale = 0;
 	}
-	IEnumerator ShowDialouge2 ()
+	IEnumerator ShowPauseDialog ()
 	{
 		yield return new WaitForSeconds (.5f);
 		dialogBox.SetActive (true);
