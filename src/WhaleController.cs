@@ -19,7 +19,7 @@ public class WhaleController : MonoBehaviour {
 
 	public float forwardSpeed = 800f;
 	public float forwardRunSpeed = 3000f;
-	private float str, spd;
+	private float steer, spd;
 	private bool jumpFlag, runFlag;
 	public GameObject CongratWin, fadePlane;
 	private Vector3 dir = new Vector3 (0, 0, 0);
@@ -35,10 +35,10 @@ public class WhaleController : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
-		str = CrossPlatformInputManager.GetAxis ("Horizontal");
+		steer = CrossPlatformInputManager.GetAxis ("Horizontal");
 		spd = CrossPlatformInputManager.GetAxis ("Vertical");
 		// RotateAroundLocal takes radians, so full stick turns about 1 rad per second.
-		this.transform.RotateAroundLocal (Vector3.up, Time.deltaTime * str);
+		this.transform.RotateAroundLocal (Vector3.up, Time.deltaTime * steer);
 
 		// Run sequence: the first step plays Slow Swim and nudges forward 10 units/s. The burst
 		// then counts down runSeconds, returns to Medium Swim and resets the timer.
@@ -95,26 +95,26 @@ public class WhaleController : MonoBehaviour {
 
 	public GameObject clicksound;
 	public GameObject obj;
-	bool isEnable;
-	bool isEnable2;
+	bool isUpHeld;
+	bool isDownHeld;
 	float yPosition;
 	Vector3 pos;
 	Vector3 tempPos;
 	bool isonce=false;
-	bool isDownEnable;
-	bool isUpEnable;
+	bool isSinkStopped;
+	bool isRiseStopped;
 
 	void Update(){
 
-		if (isEnable) {
+		if (isUpHeld) {
 			// While up is held, pos.y rises 0.1 per frame within y 1–14. At y 13 it snaps to 12
 			// once, and further rising stops until down is pressed.
 			if (this.transform.position.y >= 1) {
 				if (this.transform.position.y <= 14) {
-					if (this.transform.position.y >= 13 && !isUpEnable) {
+					if (this.transform.position.y >= 13 && !isRiseStopped) {
 						pos.y = 12;
-						isUpEnable = true;
-					} else if (!isUpEnable) {
+						isRiseStopped = true;
+					} else if (!isRiseStopped) {
 						pos.y += 0.1f;
 					}
 
@@ -122,15 +122,15 @@ public class WhaleController : MonoBehaviour {
 				}
 			}
 		}
-		if (isEnable2) {
+		if (isDownHeld) {
 			if (this.transform.position.y <= 16) {
 				if (this.transform.position.y >= 1) {
 					// Mirror of the up case: at y 2 it snaps to 3, and sinking stops until up is
 					// pressed.
-					if (this.transform.position.y <= 2 && !isDownEnable) {
+					if (this.transform.position.y <= 2 && !isSinkStopped) {
 						pos.y = 3;
-						isDownEnable = true;
-					} else if (!isDownEnable) {
+						isSinkStopped = true;
+					} else if (!isSinkStopped) {
 						pos.y -= 0.1f;
 					}
 				}
@@ -138,7 +138,7 @@ public class WhaleController : MonoBehaviour {
 		
 		}
 		// While either button is held, pos overrides the physics position every frame.
-		if (isEnable || isEnable2) {
+		if (isUpHeld || isDownHeld) {
 			isonce = false;
 			this.transform.position = pos;
 		} else if (this.transform.position.y >= 14) {
@@ -152,9 +152,8 @@ public class WhaleController : MonoBehaviour {
 	public GameObject deadAnim,blood,particleSplash;
 	public void RunPlayer ()
 	{
-		Animation anim = this.GetComponent<Animation> ();
 		// Run requests are ignored while the Jump clip plays.
-		if (!anim.IsPlaying ("Jump")) {
+		if (!this.GetComponent<Animation> ().IsPlaying ("Jump")) {
 			runFlag = true;
 			isSpeedEnable = true;
 		}
@@ -209,23 +208,23 @@ public class WhaleController : MonoBehaviour {
 
 	public void btnUPPressed(){
 		// Pressing up re-enables sinking that was stopped at the bottom.
-		isEnable = true;
-		isDownEnable = false;
+		isUpHeld = true;
+		isSinkStopped = false;
 	}
 
 	public void btnUPRelease(){
 
-			isEnable = false;
+			isUpHeld = false;
 
 	}
 
 	public void btnDownPressed(){
 		// Pressing down re-enables rising that was stopped at the top.
-		isEnable2 = true;
-		isUpEnable = false;
+		isDownHeld = true;
+		isRiseStopped = false;
 	}
 
 	public void btnDownRelease(){
-		isEnable2 = false;
+		isDownHeld = false;
 	}
 }
