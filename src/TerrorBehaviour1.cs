@@ -222,7 +222,7 @@ public class TerrorBehaviour1 : MonoBehaviour
 				}
 				
 				shotFirstTime = false;
-				inRange = false;;
+				inRange = false;
 			}
 			
 			
@@ -376,10 +376,10 @@ public class TerrorBehaviour1 : MonoBehaviour
 	float moveSpd;
 	public void HittedAction ()
 	{			
-		StartCoroutine (HittedAction1 ());
+		StartCoroutine (HitReaction ());
 	}
 	
-	IEnumerator HittedAction1 ()
+	IEnumerator HitReaction ()
 	{
 		foreach (AnimationState s in GetComponent<Animation>()) {
 			if (s.enabled && s.weight > .6f) {
@@ -429,12 +429,12 @@ public class TerrorBehaviour1 : MonoBehaviour
 		moveFlag = false;
 		// Values 0 to 3 are possible, and 1 and 2 both pick SitdownLookAround, so it plays half
 		// the time.
-		int idxx = UnityEngine.Random.Range (0, 4);
-		if (idxx == 0) {
+		int choice = UnityEngine.Random.Range (0, 4);
+		if (choice == 0) {
 			GetComponent<Animation> ().CrossFade ("LookAround2");
-		} else if (idxx == 1) {
+		} else if (choice == 1) {
 			GetComponent<Animation> ().CrossFade ("SitdownLookAround");
-		} else if (idxx == 2) {
+		} else if (choice == 2) {
 			GetComponent<Animation> ().CrossFade ("SitdownLookAround");
 		} else {
 			GetComponent<Animation> ().CrossFade ("IdleSitdownOnce");
