@@ -37,7 +37,7 @@ public class Zoombie : MonoBehaviour {
 			}
 
 			//ray showing when near player attack
-			if (Physics.Raycast (new Vector3 (transform.position.x, transform.position.y, transform.position.z), transform.TransformDirection (Vector3.forward), out hit, 3)) {
+			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit, 3)) {
 				Debug.DrawLine (transform.position, hit.point, Color.blue);
 
 				if (hit.collider.gameObject.name == "PlayerHurt" && !isZoombieReached) {
